@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class LoadLevel : MonoBehaviour 
+{
+	public void LoadGame () 
+	{
+		Application.LoadLevel("Main");
+	}
+}
