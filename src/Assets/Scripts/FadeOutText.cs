@@ -12,6 +12,7 @@ public class FadeOutText : MonoBehaviour
 	{
 		fadeText = GetComponent<tk2dTextMesh>();
 		originalColour = fadeText.color;
+		lastTime = Time.time;
 	}
 	
 	// Update is called once per frame

@@ -1,5 +1,8 @@
 using UnityEngine;
 
+public delegate void ClickEventHandler(object sender, System.EventArgs e);
+public delegate void ReleaseEventHandler(object sender, System.EventArgs e);
+
 public class GenericButton : MonoBehaviour 
 {
 	private Camera hudCamera;
