@@ -10,7 +10,7 @@ using UnityEngine;
 public static class Example
 {
 	const float step = 1f / 30;
-	public const string commands = "commands: click X Y, move X Y, scroll N, wait S, esc";
+	const string commands = "commands: click X Y, move X Y, scroll N, wait S, esc";
 
 	public static void Main ()
 	{
