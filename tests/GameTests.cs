@@ -48,13 +48,17 @@ public class GameTests
 		return All<ButtonAnswer>().Single(b => b.isTruth == isTruth);
 	}
 
-	// The mystery is random: check it over several new games
+	// The mystery is random: check it over several new games, every other one with four characters,
+	// where the one left over after pairing joins a pair
 	[Fact]
 	public void StartMakesOneLiarPairsTheOthersAndStartsTheBlameInTheLiarsRoom ()
 	{
-		for (int round = 0; round < 10; round++)
+		for (int round = 0; round < 20; round++)
 		{
-			NewGame();
+			Example.Begin();
+			if (round % 2 == 1)
+				UnityEngine.Object.Destroy(All<Character>()[round % 5].gameObject);
+			Example.Command("move 400 300");
 			Character[] all = All<Character>();
 			Character liar = all.Single(c => c.isCharacterLier);
 			Character startBlame = liar.blameCharacter;
@@ -69,7 +73,9 @@ public class GameTests
 				Character partner = character.characterLinks[0];
 				if (character != liar && character != startBlame && partner != startBlame)
 				{
-					Assert.Same(character, partner.characterLinks.Single());
+					if (all.Length == 5)
+						Assert.Same(character, partner.characterLinks.Single());
+					Assert.Contains(character, partner.characterLinks);
 					Assert.Equal(character.roomName, partner.roomName);
 				}
 			}

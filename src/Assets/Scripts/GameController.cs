@@ -83,9 +83,9 @@ public class GameController : MonoBehaviour
 			}
 			loopCount++;
 				
-			Character someOtherCharacter = randomCharacterExcluding(copyList.ToArray(), copyList[randomID]);
+			Character someOtherCharacter = randomCharacterExcluding(copyList.Count > 1 ? copyList.ToArray() : allCharacters, copyList[randomID]);
 
-			string randomRoom = possibleRooms[Random.Range(0, possibleRooms.Length)];
+			string randomRoom = copyList.Count > 1 ? possibleRooms[Random.Range(0, possibleRooms.Length)] : someOtherCharacter.roomName;
 			
 			if (!copyList[randomID].isCharacterLier)
 			{
