@@ -36,7 +36,7 @@ public class GameController : MonoBehaviour
 		SetupInitalCharacters();
 	}
 
-	Character randomCharacterExcluding(Character[] allCharacters, Character current)
+	Character randomCharacterExcludingLier(Character[] allCharacters, Character current)
 	{
 		List<Character> copyList = new List<Character>();
 		copyList.AddRange(allCharacters);
@@ -47,7 +47,7 @@ public class GameController : MonoBehaviour
 		return returnCharacter;
 	}
 
-	Character randomCharacterExcludingLier(Character[] allCharacters, Character current)
+	Character randomCharacterExcluding(Character[] allCharacters, Character current)
 	{
 		List<Character> copyList = new List<Character>();
 		copyList.AddRange(allCharacters);
@@ -83,7 +83,7 @@ public class GameController : MonoBehaviour
 			}
 			loopCount++;
 				
-			Character someOtherCharacter = randomCharacterExcluding(copyList.Count > 1 ? copyList.ToArray() : allCharacters, copyList[randomID]);
+			Character someOtherCharacter = randomCharacterExcludingLier(copyList.Count > 1 ? copyList.ToArray() : allCharacters, copyList[randomID]);
 
 			string randomRoom = copyList.Count > 1 ? possibleRooms[Random.Range(0, possibleRooms.Length)] : someOtherCharacter.roomName;
 			
@@ -101,19 +101,19 @@ public class GameController : MonoBehaviour
 		}
 
 		Character lastCharacter = GetLier();
-		lastCharacter.characterLinks.Add(randomCharacterExcluding(allCharacters, lastCharacter));
+		lastCharacter.characterLinks.Add(randomCharacterExcludingLier(allCharacters, lastCharacter));
 		lastCharacter.roomName = possibleRooms[Random.Range(0, possibleRooms.Length)];
 
 		copyList.Clear();
 		copyList.AddRange(allCharacters);
 
 		copyList.Remove(GetLier());
-		Character randomStartBlame = randomCharacterExcluding(allCharacters, lastCharacter);
+		Character randomStartBlame = randomCharacterExcludingLier(allCharacters, lastCharacter);
 		int countOneTimes = 0;
 		for (int i = 0; i < allCharacters.Length; i++)
 		{
 			//Random Person To Blame
-			Character blameCharacter = randomCharacterExcluding(allCharacters, allCharacters[i]);
+			Character blameCharacter = randomCharacterExcludingLier(allCharacters, allCharacters[i]);
 			if (!allCharacters[i].isCharacterLier)
 			{
 				if (countOneTimes < 1 && allCharacters[i].blameCharacter != randomStartBlame)
