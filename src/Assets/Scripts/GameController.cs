@@ -217,8 +217,7 @@ public class GameController : MonoBehaviour
 			break;
 
 			case Character.Question.QuestionTypes.SEE:
-			string questionAnswer2 = "I seen " + currentSelectedCharacter.blameCharacter.characterName + " close to victim";
-			answerText.text = questionAnswer2;
+			answerText.text = "I seen " + currentSelectedCharacter.blameCharacter.characterName + " close to victim";
 			//init answer
 			break;
 		}
