@@ -1,5 +1,5 @@
-// The start: does the engine's part for the game. It builds the level "Main" from the objects the
-// scripts ask for (engine scenes are not written; missing art is a blank object), runs its frames,
+// Console example that does the engine's part for the game. It builds the level "Main" from the objects the
+// scripts ask for (there is no scene file, and the art is blank objects), runs its frames,
 // feeds the mouse and keys from typed commands and prints, after each, what the cameras see.
 using System.Collections.Generic;
 using System.Globalization;

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (an engine is not rebuilt here): only the members the scripts and the
+// Stand-in for the Unity engine: only the members the scripts and the
 // example call, and the frame that runs the scripts. It renders nothing: cameras are orthographic and look
 // along +z, and rotations are kept but not drawn. Colliders are boxes that don't turn.
 using System;

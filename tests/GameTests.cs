@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// One test a job of the game, through the level "Main" as the example builds it and with the commands a player types
+// Tests of what the game does, through the level "Main" as the example builds it and with the commands a player types
 public class GameTests
 {
 	static readonly string newLine = System.Environment.NewLine;
